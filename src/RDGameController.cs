@@ -1,0 +1,6 @@
+using DG.Tweening;
+
+public class RDGameController
+{
+	public Ease shadowFadeEase = Ease.Linear;
+}

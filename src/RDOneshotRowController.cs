@@ -1,0 +1,4 @@
+public class RDOneshotRowController
+{
+	public float waveWidthMultiplier = 1, waveHeightMultiplier = 1;
+}

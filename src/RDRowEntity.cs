@@ -1,0 +1,4 @@
+public class RDRowEntity
+{
+	public RDOneshotRowController oneshotRowController;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RDWaveAnimation
+{
+	public AnimationCurve sineHeight, sineWidth, triangleOffset, triangleFrequency;
+
+	public float triangleLock;
+}
