@@ -129,8 +129,8 @@ public class RDWaveRenderer_Pulse : RDWaveRenderer
 		shaderRenderer.enabled = false;
 		enabled = false;
 
-		material.SetColor(RDWaveRenderer.waveColorID, UnityEngine.Color.clear);
-		material.SetColor(RDWaveRenderer.colorOverlayID, UnityEngine.Color.clear);
+		material.SetColor(RDWaveRenderer.waveColorID, Color.clear);
+		material.SetColor(RDWaveRenderer.colorOverlayID, Color.clear);
 	}
 
 	public override void ShadowFade(float duration)
