@@ -52,7 +52,7 @@ public class RDWaveRenderer_Pulse : RDWaveRenderer
 		// rather than scrolls smoothly; at 12 fps, Time.time 1.30 floors to 1.25.
 		float offsetFloored = Mathf.Floor(Time.time * RDWaveManager.heldwave_offsetFPS) / RDWaveManager.heldwave_offsetFPS;
 		float triangleOffsetTimeSkip = hold ? -offsetFloored * RDWaveManager.heldwave_offsetSpeed : 1f;
-		float triangleOffsetLock = hold ? 0.75f : 1f;
+		float triangleFrequencyMultiplier = hold ? 0.75f : 1f;
 		// Held waves bob between heldwave_vertOffset and heldwave_vertOffset + heldwave_vertMult,
 		// since (sin + 1) / 2 stays in 0..1; other waves use a factor of 1.
 		float yOffset = hold ? (RDWaveManager.heldwave_vertOffset + ((Mathf.Sin(Time.time * RDWaveManager.heldwave_speed) + 1f) / 2 * RDWaveManager.heldwave_vertMult)) : 1f;
@@ -63,7 +63,7 @@ public class RDWaveRenderer_Pulse : RDWaveRenderer
 		SetWaveWidth(anim.sineWidth.Evaluate(t) * ent.oneshotRowController.waveWidthMultiplier * friendsWidthMultipliers[pulseIndex], pulseIndex);
 		SetWaveHeight(height * ent.oneshotRowController.waveHeightMultiplier * yOffset, pulseIndex);
 		SetTriangleOffset(anim.triangleOffset.Evaluate(t) + triangleOffsetTimeSkip, pulseIndex);
-		SetTriangleFrequency(anim.triangleFrequency.Evaluate(t) * triangleOffsetLock, pulseIndex);
+		SetTriangleFrequency(anim.triangleFrequency.Evaluate(t) * triangleFrequencyMultiplier, pulseIndex);
 
 		SetTriangleOffsetLock(anim.triangleLock, pulseIndex);
 
